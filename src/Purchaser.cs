@@ -11,7 +11,6 @@ public class Purchaser : MonoBehaviour
 
     public void BuyRemoveAds()
     {
-        // Ads go only once the store answers that the product is paid.
         if (Store.Purchase("remove_ads"))
             AdMobScript.INSTANCE.removeAds();
     }
