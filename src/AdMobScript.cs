@@ -164,7 +164,7 @@ public class AdMobScript : MonoBehaviour
     public void HandleOnBannerAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
         if (!ADS_REMOVED)
-            StartCoroutine(RetryDonwloadingBannerAd());
+            StartCoroutine(RetryDownloadingBannerAd());
     }
 
     public void HandleOnBannerAdOpened(object sender, EventArgs args)
@@ -185,7 +185,7 @@ public class AdMobScript : MonoBehaviour
 
     public void HandleOnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        StartCoroutine(RetryDonwloadingInterAd());
+        StartCoroutine(RetryDownloadingInterAd());
     }
 
     public void HandleOnAdOpened(object sender, EventArgs args)
@@ -218,7 +218,7 @@ public class AdMobScript : MonoBehaviour
 
     public void HandleRewardBasedVideoFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        StartCoroutine(RetryDonwloadingVideoAd());
+        StartCoroutine(RetryDownloadingVideoAd());
     }
 
     public void HandleRewardBasedVideoOpened(object sender, EventArgs args)
@@ -251,7 +251,7 @@ public class AdMobScript : MonoBehaviour
     {
     }
 
-    private System.Collections.IEnumerator RetryDonwloadingVideoAd()
+    private System.Collections.IEnumerator RetryDownloadingVideoAd()
     {
         // Fixed 5-second pause. Retries continue for as long as loads keep failing.
         yield return new WaitForSeconds(5);
@@ -259,7 +259,7 @@ public class AdMobScript : MonoBehaviour
         RequestVideoAd();
     }
 
-    private System.Collections.IEnumerator RetryDonwloadingBannerAd()
+    private System.Collections.IEnumerator RetryDownloadingBannerAd()
     {
         yield return new WaitForSeconds(5);
 
@@ -270,7 +270,7 @@ public class AdMobScript : MonoBehaviour
         RequestBanner();
     }
 
-    private System.Collections.IEnumerator RetryDonwloadingInterAd()
+    private System.Collections.IEnumerator RetryDownloadingInterAd()
     {
         yield return new WaitForSeconds(5);
 
