@@ -240,9 +240,6 @@ public class AdMobScript : MonoBehaviour
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        var amount = args.Amount;
-
         // Any completed reward doubles the points, whatever its type or amount.
         MAIN_LOOPER.GetComponent<MainScript>().setDoubledPoints();
     }

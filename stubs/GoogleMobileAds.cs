@@ -28,11 +28,7 @@ namespace GoogleMobileAds.Api
         public string Message { get; init; }
     }
 
-    public class Reward : EventArgs
-    {
-        public string Type { get; init; }
-        public double Amount { get; init; }
-    }
+    public class Reward : EventArgs;
 
     public class Ad(string kind)
     {
@@ -97,7 +93,7 @@ namespace GoogleMobileAds.Api
         protected override void Watched()
         {
             OnAdStarted?.Invoke(this, EventArgs.Empty);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "points", Amount = 2 });
+            OnAdRewarded?.Invoke(this, new Reward());
         }
     }
 }
