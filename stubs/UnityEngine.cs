@@ -9,8 +9,6 @@ namespace UnityEngine
     public class Component
     {
         public GameObject gameObject { get; internal set; }
-
-        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
     public class MonoBehaviour : Component
